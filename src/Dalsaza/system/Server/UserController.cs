@@ -1,0 +1,55 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Newtonsoft.Json;
+using Helper.SO.Register;
+using UI;
+using Dalsaza.Tool.Request;
+using State;
+using UnityEngine.UI;
+using main;
+
+
+namespace Dalsaza.system.Server
+{
+    public class UserController : MonoBehaviour
+    {
+        public const string url_Guest = "auth/login/guest";
+        [Header("-> UI")]
+        public GameObject registerPanel;
+        public Button bazarR_btn;
+        public Button myketR_btn;
+        public void Init()
+        {
+            if (!GameCenter.IsRegister)
+            {
+                StartCoroutine(Guest());
+            }
+        }
+
+
+        IEnumerator Guest()
+        {
+            GameCenter.loading = true;
+            GameCenter.ConfigUSer configUSer = new GameCenter.ConfigUSer
+            {
+                device_id = SystemInfo.deviceUniqueIdentifier,
+                game_id = SpecialData.GameID
+            };
+
+            Post post = new Post();
+            yield return post.Send(GameCenter.url_Main + url_Guest, JsonConvert.SerializeObject(configUSer), "");
+
+            GameCenter.Root j = JsonConvert.DeserializeObject<GameCenter.Root>(post.result);
+            print(j.status);
+
+            if (j.status == "successful")
+            {
+                GameCenter.key = j.data.access_token;
+            }
+            GameCenter.loading = false;
+        }
+
+    }
+
+}
