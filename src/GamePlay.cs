@@ -225,6 +225,9 @@ public class GamePlay : MonoBehaviour
         hud.SetFreezTime(freezeTime);
 
         InitProgresBar();
+
+        hud.powerUp_01.SetData(PowerUp_01_AddBottle, config.powerUp_01);
+        hud.powerUp_02.SetData(PowerUp_02_FreezeTime, config.powerUp_02);
     }
 
     public void GameOver()

@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
-using Helper.SO.Register;
 using UI;
 using Dalsaza.Tool.Request;
-using State;
 using UnityEngine.UI;
 using main;
 

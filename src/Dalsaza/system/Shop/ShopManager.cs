@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System;
 using Dalsaza.system.Currency;
 using RTLTMPro;
-using BreakInfinity;
 using MyketPlugin;
 using UnityEngine.Events;
 using Dalsaza.system.gamePlay;
@@ -83,8 +82,10 @@ namespace Dalsaza.system.Shop
             {
                 MyketPlugin.IABEventManager.purchaseSucceededEvent += OnMyketPurchaseSucceeded;
                 MyketPlugin.IABEventManager.consumePurchaseSucceededEvent += OnMyketConsumePurchase;
+                MyketPlugin.IABEventManager.queryInventorySucceededEvent += LoadedInvetory;
                 initMyket = true;
             }
+            MyketIAB.queryInventory(itemsList.ToArray());
         }
 
         public void ChekAddItem()
@@ -229,6 +230,7 @@ namespace Dalsaza.system.Shop
         {
             IABEventManager.purchaseSucceededEvent -= OnMyketPurchaseSucceeded;
             IABEventManager.consumePurchaseSucceededEvent -= OnMyketConsumePurchase;
+            IABEventManager.queryInventorySucceededEvent -= LoadedInvetory;
         }
 
         string[] ChangeFile(string[] data, string _findString, string _replaceString)

@@ -9,9 +9,7 @@ using Dalsaza.Helper.Singleton;
 using static Dalsaza.system.Spiner.CustomEvent;
 using RTLTMPro;
 using UnityEngine.Events;
-using Dalsaza.system.Crystal;
 using static Dalsaza.system.supersonic.InterstialsManager;
-using Dalsaza.system.Info;
 using Dalsaza.Client.Sound;
 
 namespace Dalsaza.system.Spiner

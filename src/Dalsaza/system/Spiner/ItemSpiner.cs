@@ -2,6 +2,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using RTLTMPro;
+using static Dalsaza.system.Spiner.CustomEvent;
 
 namespace Dalsaza.system.Spiner
 {
