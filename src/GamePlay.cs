@@ -207,9 +207,8 @@ public class GamePlay : MonoBehaviour
         state = State.Idle;
         isplaying = true;
         hud.poolTarget.HideAll();
-        // Booster 1 adds its extra time here; the reward animation callback below adds it once
-        // more when the animation ends.
-        timer = nowLevel.time + (booster_01 ? config.timeExtraBooster : 0);
+        // Booster 1 adds its extra time when the reward animation below ends.
+        timer = nowLevel.time;
 
         if (booster_01)
         {
@@ -456,10 +455,12 @@ public class GamePlay : MonoBehaviour
             return;
         }
         nowLevel = JsonConvert.DeserializeObject<LevelData.Data>(PlayerPrefs.GetString("LevelData" + name));
-        // Recomputes the filled-bottle count from the colours, without the tutorial's extra slot.
+        // Recomputes the filled-bottle count from the colours, with the tutorial's extra slot.
         length = 0;
         for (int i = nowLevel.collors.Length - 1; i > -1; i--)
             length += nowLevel.collors[i];
+        if (nowLevel.toutorial)
+            length++;
 
         List<int> poolRemuve = new List<int>();
 

@@ -55,7 +55,7 @@ public class LevelManager : StateBase
                 gamePlay.pause = false;
                 GameManager.ads.ShowBanner();
 
-                booster_01 = booster_02 = false;
+                gamePlay.booster_01 = gamePlay.booster_02 = booster_01 = booster_02 = false;
                 break;
 
             case GameManager.State.GamePlay:

@@ -55,7 +55,7 @@ namespace UnityEngine
             foreach (Transform child in source.transform.children)
             {
                 GameObject childCopy = Copy(child.gameObject, map);
-                childCopy.transform.parent = copy.transform;
+                childCopy.transform.parentTransform = copy.transform;
                 copy.transform.children.Add(childCopy.transform);
             }
             return copy;
@@ -151,6 +151,8 @@ namespace UnityEngine
                     return t;
             return null;
         }
+
+        public T[] GetComponents<T>() where T : class => components.FindAll(c => c is T).ConvertAll(c => c as T).ToArray();
 
         public static GameObject Find(string _name)
         {
