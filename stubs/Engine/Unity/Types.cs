@@ -97,7 +97,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object _message) => Console.WriteLine(_message);
-        public static void LogException(Exception _exception) => Console.WriteLine("Exception: " + _exception);
+        public static void LogException(Exception _exception) =>
+            Console.WriteLine("Exception: " + _exception.GetType().Name + ": " + _exception.Message + " " + _exception.StackTrace?.Split('\n')[0].Trim());
     }
 
     public static class Application
