@@ -84,7 +84,7 @@ public class SortingItem : MonoBehaviour
         float gridHeight = (rows - 1) * (cellSize.y + spacing.y);
 
         // مبدأ شبکه
-        Vector3 gridOrigin = new Vector3(originX ? -gridWidth * 0.5f : 0, originY ? -gridHeight * 0.5f : 0, 0);
+        Vector3 gridOrigin = new Vector3(originX ? -gridWidth * 0.5f : 0, originY ? gridHeight * 0.5f : 0, 0);
 
         int i2 = 0;
         // Positions every child, active or not, in order, so inactive children still take cells.
