@@ -28,7 +28,6 @@ namespace UnityEngine
         public float x, y, z;
         public Vector3(float _x, float _y) : this(_x, _y, 0) { }
         public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
