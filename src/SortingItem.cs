@@ -87,9 +87,12 @@ public class SortingItem : MonoBehaviour
         Vector3 gridOrigin = new Vector3(originX ? -gridWidth * 0.5f : 0, originY ? gridHeight * 0.5f : 0, 0);
 
         int i2 = 0;
-        // Positions every child, active or not, in order, so inactive children still take cells.
+        // Positions the active children in order; inactive children take no cell.
         foreach (Transform child in transform)
         {
+            if (!child.gameObject.activeSelf)
+                continue;
+
             int row = i2 / columns;
             int column = i2 % columns;
 

@@ -168,11 +168,12 @@ public class FeatureTests
             server.WaitForExit();
         }
         Host.Start(_login: true);
-        for (int i = 0; i < 100 && !Host.log.ToString().Contains("Exception"); i++)
+        for (int i = 0; i < 100 && main.GameCenter.loading; i++)
         {
             Thread.Sleep(50);
             Engine.Frame(1 / 60f);
         }
+        Assert.False(main.GameCenter.loading);
         Assert.Contains("Post " + main.GameCenter.url_Main, Host.log.ToString());
         Assert.Equal("", main.GameCenter.key);
     }
@@ -198,8 +199,8 @@ public class FeatureTests
         Assert.Equal(-1.25f, Grid(17, 12).y, 4);
         Assert.Equal(-2.7083f, Grid(17, 12).x, 4);
         Assert.Equal(1.6111f, Grid(25, 24).x, 4);
-        Assert.Equal(0, Grid(4, 1, 1).x);
-        Assert.Equal(new Vector3(9, 9), Grid(4, 3, 1));
+        Assert.Equal(new Vector3(9, 9), Grid(1, 0, 0));
+        Assert.Equal(1.25f, Grid(4, 3, 1).x);
     }
 
     static Vector3 Grid(int _children, int _child, int _inactive = -1)

@@ -38,7 +38,8 @@ namespace Dalsaza.system.Server
             Post post = new Post();
             yield return post.Send(GameCenter.url_Main + url_Guest, JsonConvert.SerializeObject(configUSer), "");
 
-            GameCenter.Root j = JsonConvert.DeserializeObject<GameCenter.Root>(post.result);
+            // No reply (a failed request) or an empty one reads as a failed login.
+            GameCenter.Root j = JsonConvert.DeserializeObject<GameCenter.Root>(post.result ?? "") ?? new GameCenter.Root();
             print(j.status);
 
             if (j.status == "successful")
