@@ -556,6 +556,8 @@ public class GamePlay : MonoBehaviour
 
         if (iswin)
         {
+            // Play stops at once, so the timer can't run out during the delay before the win.
+            isplaying = false;
             StartCoroutine(Win());
         }
     }

@@ -15,9 +15,11 @@ public class LevelTests
         GamePlay play = scene.level.gamePlay;
         Assert.Equal("Tutorial", play.nowLevel.name);
         Assert.Equal(-0.625f, play.bottles[0].transform.position.x);
+        Engine.Run(play.timer - 1.2f);
         Host.Tap(play, 1, 0);
         Assert.True(play.bottles[0].isEnd);
         Engine.Run(2);
+        Assert.Null(GameObject.Find("GameOverPage"));
         Assert.Equal("10", Host.Text("win_reward"));
         Host.Click("win_close");
         Engine.Run(1);
