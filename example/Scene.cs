@@ -183,7 +183,7 @@ public class Scene
             var target = Make(names[i], root.transform, i * 5, 0);
             target.AddComponent<MeshRenderer>();
             float w = i == 1 ? 2 : 1, h = i == 2 ? 3 : 1;
-            target.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { new Vector3(-w, -h), new Vector3(w, h), new Vector3(w, -h, 1) } };
+            target.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(-w, -h), new Vector3(w, h), new Vector3(w, -h, 1) } };
             shoot.targets[i] = target.transform;
         }
         shoot.namePhoto = "single";

@@ -26,6 +26,11 @@ public class ScreenShoot : MonoBehaviour
     public RenderTexture renderTexture;
 
     [ContextMenu("Capture")]
+    public void CaptureGroup()
+    {
+        StartCoroutine(Start());
+    }
+
     public IEnumerator Start()
     {
         if (state == State.Group)
@@ -93,7 +98,7 @@ public class ScreenShoot : MonoBehaviour
         Vector2 X = new Vector2(100, -100);
         Vector2 Y = new Vector2(100, -100);
 
-        Vector3[] vertices = objectRenderer.mesh.vertices;
+        Vector3[] vertices = objectRenderer.sharedMesh.vertices;
 
         for (int i = 0; i < vertices.Length; i++)
         {
@@ -135,6 +140,7 @@ public class ScreenShoot : MonoBehaviour
         RenderTexture.active = null;
         // The ScreenShots/Icon folder under Assets must already exist.
         SaveTextureToFile(texture, Application.dataPath + "/ScreenShots/Icon/" + target + ".png");
+        Destroy(texture);
     }
 
     private void SaveTextureToFile(Texture2D texture, string path)

@@ -24,7 +24,7 @@ namespace UnityEngine
     }
 
     public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
-    public class MeshFilter : Component { public Mesh mesh; }
+    public class MeshFilter : Component { public Mesh sharedMesh; }
     public class MeshRenderer : Component { }
 
     public enum TextureFormat { RGBA32 }

@@ -12,7 +12,12 @@ namespace UnityEngine
         string objectName;
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public static implicit operator bool(Object _object) => !ReferenceEquals(_object, null);
+        bool destroyed;
+
+        public static implicit operator bool(Object _object) => !ReferenceEquals(_object, null) && !_object.destroyed;
+
+        /// <summary>Only textures are destroyed here; no native memory is held, so the object is marked as gone.</summary>
+        public static void Destroy(Object _object) => _object.destroyed = true;
 
         public override string ToString() => name;
 
