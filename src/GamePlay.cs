@@ -613,15 +613,15 @@ public class GamePlay : MonoBehaviour
     public void UpdateProgresBar()
     {
         // Progress is the current matching-pair count minus the starting count.
-        int A = -firstValue;
+        int progress = -firstValue;
         for (int i = 0; i < bottles.Count; i++)
             for (int j = 0; j < bottles[i].stack.Count - 1; j++)
                 if (bottles[i].stack[j] == bottles[i].stack[j + 1])
-                    A++;
+                    progress++;
 
         // Starts a new one-second animation from the previous target to the new one.
         nowProges = targetproges;
-        targetproges = A;
+        targetproges = progress;
         timerShower = 0;
     }
 
@@ -633,10 +633,10 @@ public class GamePlay : MonoBehaviour
             timerShower += Time.fixedDeltaTime;
             // Shown as a percentage of the pairs still to be made; this divides by zero if the
             // layout starts fully matched.
-            hud.progressBar.UpdateValue(Mathf.Lerp(nowProges, targetproges, timerShower / 1) * 100 / (fullProgress - firstValue));
+            hud.progressBar.UpdateValue(Mathf.Lerp(nowProges, targetproges, timerShower) * 100 / (fullProgress - firstValue));
             // Reaching exactly 100 triggers the win check; with targets, the targets decide
             // instead.
-            if (Mathf.Lerp(nowProges, targetproges, timerShower / 1) * 100 / (fullProgress - firstValue) == 100)
+            if (Mathf.Lerp(nowProges, targetproges, timerShower) * 100 / (fullProgress - firstValue) == 100)
                 ChekEndLevel();
         }
     }

@@ -45,38 +45,38 @@ public class SortingItem : MonoBehaviour
         {
             rows = 1;
             columns = count;
-            cellSize.x = width * 1f / maxRow;
+            cellSize.x = width / maxRow;
         }
         else if (count <= maxRow * 2)
         {
             rows = 2;
             columns = maxRow;
-            cellSize.x = width * 1f / columns;
+            cellSize.x = width / columns;
         }
         else if (count <= maxRow * 3)
         {
             rows = 3;
             columns = maxRow;
-            cellSize.x = width * 1f / columns;
+            cellSize.x = width / columns;
         }
         else if (count <= 18)
         {
             rows = 3;
             columns = 6;
-            cellSize.x = width * 1f / columns;
+            cellSize.x = width / columns;
         }
         else if (count <= 21)
         {
             rows = 3;
             columns = 7;
-            cellSize.x = width * 1f / columns;
+            cellSize.x = width / columns;
         }
         else
         {
             // Beyond 21, columns are count/3 + 1, e.g. 25 gives 9 columns.
             rows = 3;
             columns = count / 3 + 1;
-            cellSize.x = width * 1f / columns;
+            cellSize.x = width / columns;
         }
 
         // طول و عرض کل شبکه بر اساس اندازه و فاصله‌ها
@@ -86,15 +86,15 @@ public class SortingItem : MonoBehaviour
         // مبدأ شبکه
         Vector3 gridOrigin = new Vector3(originX ? -gridWidth * 0.5f : 0, originY ? gridHeight * 0.5f : 0, 0);
 
-        int i2 = 0;
+        int index = 0;
         // Positions the active children in order; inactive children take no cell.
         foreach (Transform child in transform)
         {
             if (!child.gameObject.activeSelf)
                 continue;
 
-            int row = i2 / columns;
-            int column = i2 % columns;
+            int row = index / columns;
+            int column = index % columns;
 
             // Children that do not fit in the rows are left where they are.
             if (row >= rows)
@@ -104,7 +104,7 @@ public class SortingItem : MonoBehaviour
             float newY = -row * (cellSize.y + spacing.y); // قرینه کردن عمودی برای شروع از بالا
             child.localPosition = new Vector3(newX, newY, child.localPosition.z) + gridOrigin;
 
-            i2++;
+            index++;
         }
     }
 
