@@ -71,20 +71,18 @@ public class ScreenShoot : MonoBehaviour
     {
         target.gameObject.SetActive(true);
 
-        Vector3 position = target.position + new Vector3(0, height, -distance);
-
         if (target.GetComponent<MeshRenderer>() != null)
         {
-            var bountds = SetBouns(target.GetComponent<MeshFilter>());
-            print(bountds);
+            var bounds = GetBounds(target.GetComponent<MeshFilter>());
+            print(bounds);
             // Centre and size come from the mesh's world-space x and y extent.
-            var Position = new Vector3((bountds.Item1.x + bountds.Item1.y) / 2, (bountds.Item2.x + bountds.Item2.y) / 2);
-            var Size = new Vector2(-bountds.Item1.x + bountds.Item1.y, -bountds.Item2.x + bountds.Item2.y);
+            var center = new Vector3((bounds.Item1.x + bounds.Item1.y) / 2, (bounds.Item2.x + bounds.Item2.y) / 2);
+            var boundsSize = new Vector2(-bounds.Item1.x + bounds.Item1.y, -bounds.Item2.x + bounds.Item2.y);
 
-            camera2.transform.position = renderCamera.transform.position = Position + new Vector3(0, height, -distance);
+            camera2.transform.position = renderCamera.transform.position = center + new Vector3(0, height, -distance);
 
-            print(Size);
-            float largerDimension = Mathf.Max(Size.x, Size.y) * padding;
+            print(boundsSize);
+            float largerDimension = Mathf.Max(boundsSize.x, boundsSize.y) * padding;
 
             // Orthographic size is half the view height; here it is the larger extent times
             // padding.
@@ -92,17 +90,17 @@ public class ScreenShoot : MonoBehaviour
         }
     }
 
-    public (Vector2, Vector2) SetBouns(MeshFilter objectRenderer)
+    public (Vector2, Vector2) GetBounds(MeshFilter meshFilter)
     {
         // Starting at ±100 assumes the mesh lies inside that range in world space.
         Vector2 X = new Vector2(100, -100);
         Vector2 Y = new Vector2(100, -100);
 
-        Vector3[] vertices = objectRenderer.sharedMesh.vertices;
+        Vector3[] vertices = meshFilter.sharedMesh.vertices;
 
         for (int i = 0; i < vertices.Length; i++)
         {
-            Vector3 worldVertex = objectRenderer.transform.TransformPoint(vertices[i]);
+            Vector3 worldVertex = meshFilter.transform.TransformPoint(vertices[i]);
 
             if (worldVertex.x < X.x) X.x = worldVertex.x;
             if (worldVertex.x > X.y) X.y = worldVertex.x;
