@@ -74,7 +74,7 @@ namespace Dalsaza.system.Language
         {
             for (int i = 0; i < text.text.Length; i++)
             {
-                print(text.text + "_\\u" + (((int)text.text[i])).ToString("X4"));
+                print(text.text + "_\\u" + ((int)text.text[i]).ToString("X4"));
             }
         }
 

@@ -29,22 +29,22 @@ namespace Dalsaza.system.Server
         IEnumerator Guest()
         {
             GameCenter.loading = true;
-            GameCenter.ConfigUSer configUSer = new GameCenter.ConfigUSer
+            GameCenter.ConfigUSer configUser = new GameCenter.ConfigUSer
             {
                 device_id = SystemInfo.deviceUniqueIdentifier,
                 game_id = SpecialData.GameID
             };
 
             Post post = new Post();
-            yield return post.Send(GameCenter.url_Main + url_Guest, JsonConvert.SerializeObject(configUSer), "");
+            yield return post.Send(GameCenter.url_Main + url_Guest, JsonConvert.SerializeObject(configUser), "");
 
             // No reply (a failed request) or an empty one reads as a failed login.
-            GameCenter.Root j = JsonConvert.DeserializeObject<GameCenter.Root>(post.result ?? "") ?? new GameCenter.Root();
-            print(j.status);
+            GameCenter.Root response = JsonConvert.DeserializeObject<GameCenter.Root>(post.result ?? "") ?? new GameCenter.Root();
+            print(response.status);
 
-            if (j.status == "successful")
+            if (response.status == "successful")
             {
-                GameCenter.key = j.data.access_token;
+                GameCenter.key = response.data.access_token;
             }
             GameCenter.loading = false;
         }

@@ -35,7 +35,7 @@ namespace Dalsaza.system.Shop
                     countRewardTxt[j].Hide();
                 }
             }
-            priceTxt.text = (((int)_item.price) / 100 / 10f) + " تومن";
+            priceTxt.text = ((int)_item.price / 100 / 10f) + " تومن";
 
             buyBtn.onClick = Buy;
 
