@@ -75,7 +75,7 @@ public class GamePlay : MonoBehaviour
     [Header("-> SFX")]
     public Audio audio;
 
-    private Vector3 cashPos;
+    private Vector3 cachePos;
 
     internal string nameLevel;
 
@@ -274,12 +274,12 @@ public class GamePlay : MonoBehaviour
                 {
                     // Copied to a local so the delayed callback uses this iteration's index.
                     int index = i;
-                    cashPos = Camera.main.WorldToScreenPoint(_bottle.transform.position);
+                    cachePos = Camera.main.WorldToScreenPoint(_bottle.transform.position);
 
                     // srBottle is indexed by the completed colour index, so it needs an entry for
                     // every colour used.
                     GameManager.rewardShower.Show(config.srBottle[_bottle.CompletedIndexColor],
-                        "", "", cashPos,
+                        "", "", cachePos,
                         targets[i].shower.transform.position,
                         1, delegate
                         {
